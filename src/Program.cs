@@ -46,7 +46,6 @@ namespace GoToAdobe
 
             foreach (ManagementObject queryObj in searcher.Get())
             {
-                queryObj["Name"].ToString();
                 model = queryObj["Version"].ToString();
                 sno = queryObj["IdentifyingNumber"].ToString();
             }

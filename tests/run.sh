@@ -14,7 +14,6 @@ failed=0
 
 # check CASE VERSION SERIAL PAGE [ARGS...]
 check() {
-    printf 'Laptop\n' > "$dmi/product_name"
     printf '%s\n' "$2" > "$dmi/product_version"
     printf '%s\n' "$3" > "$dmi/product_serial"
     page=$(DMI_ID_DIR=$dmi MONO_LOG_LEVEL=debug MONO_LOG_MASK=io-layer-process mono "$exe" "${@:5}" 2> /dev/null |

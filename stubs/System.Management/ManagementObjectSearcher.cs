@@ -21,7 +21,6 @@ namespace System.Management
                 yield break;
 
             ManagementObject product = new ManagementObject();
-            product.properties["Name"] = File.ReadAllText(Path.Combine(dir, "product_name")).TrimEnd('\n');
             product.properties["Version"] = File.ReadAllText(Path.Combine(dir, "product_version")).TrimEnd('\n');
             product.properties["IdentifyingNumber"] = File.ReadAllText(Path.Combine(dir, "product_serial")).TrimEnd('\n');
             yield return product;
